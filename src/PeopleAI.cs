@@ -65,7 +65,7 @@ public class PeopleAI : MonoBehaviour
         if(!p.error)
         {
             path = p;
-            currentWaypoint = 6;
+            currentWaypoint = 0;
         }
 
     }
@@ -106,7 +106,7 @@ public class PeopleAI : MonoBehaviour
                 rb.AddForce(-dir, fMode);
 
             float dist = Vector3.Distance(transform.position, path.vectorPath[currentWaypoint]);
-            if (dist > nextWaypointDistance)
+            if (dist < nextWaypointDistance)
             {
                 currentWaypoint++;
             }
