@@ -1,7 +1,5 @@
-// The start: it does the host's part and no more. It builds the Title and Main scenes in code, as their
-// scene files would hold them, turns each typed line into input for some frames, and prints what the
-// screen shows. A line: a number of frames (1 if none), the axes held for them (P1Horizontal=1) and the
-// keys pressed on the first of them (Space, Escape).
+// The start: it does the host's part. It builds the Title and Main scenes in code, as their scene files
+// would hold them, plays each typed line (see the README) and prints what the screen shows.
 using System;
 using System.Linq;
 using UnityEngine;

@@ -44,8 +44,8 @@ namespace UnityEngine
 
     public struct Color
     {
-        public float r, g, b, a;
-        public Color(float r, float g, float b, float a = 1) { this.r = r; this.g = g; this.b = b; this.a = a; }
+        public float r, g, b;
+        public Color(float r, float g, float b) { this.r = r; this.g = g; this.b = b; }
     }
 
     public static class Mathf
@@ -98,7 +98,7 @@ namespace UnityEngine
     public class GameObject
     {
         public string name;
-        public string tag = "Untagged";
+        public string tag;
         public Transform transform;
         internal List<Component> components = new List<Component>();
 
