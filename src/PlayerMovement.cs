@@ -19,9 +19,9 @@ public class PlayerMovement : MonoBehaviour
     // Physics stablizes movement
     private void FixedUpdate()
     {
-        p1MovementVector = new Vector2(p1MovementVector.x * xSpeed, p1MovementVector.y * ySpeed);
+        Vector2 force = new Vector2(p1MovementVector.x * xSpeed, p1MovementVector.y * ySpeed);
         // Force is added every physics step, so velocity keeps growing while a key is held.
         // Diagonals are not normalised.
-        rb.AddForce(p1MovementVector);
+        rb.AddForce(force);
     }
 }

@@ -19,9 +19,9 @@ public class Playermovent2 : MonoBehaviour
     // Physics stablizes movement
     private void FixedUpdate()
     {
-        p2MovementVector = new Vector2(p2MovementVector.x * xSpeed, p2MovementVector.y * ySpeed);
+        Vector2 force = new Vector2(p2MovementVector.x * xSpeed, p2MovementVector.y * ySpeed);
         // Force is added every physics step, so velocity keeps growing while a key is held.
         // Diagonals are not normalised.
-        rb2.AddForce(p2MovementVector);
+        rb2.AddForce(force);
     }
 }
