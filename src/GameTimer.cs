@@ -38,6 +38,7 @@ public class GameTimer : MonoBehaviour
         // Runs every frame after time runs out, because nothing here clears gameOver.
         if (gameOver == true)
         {
+            p1Wins = p2Wins = tie = false;
             if (p1Score.points > p2Score.points)
             {
                 p1Wins = true;
