@@ -28,7 +28,7 @@ public class GameTimer : MonoBehaviour
         // example, 12.6 displays as 13.
         timeLeft = Mathf.Round(countdownTimer);
         // Subtracts time every frame while it is not negative
-        if ((countdownTimer >= 0))
+        if (countdownTimer >= 0)
             countdownTimer -= Time.deltaTime;
         Debug.Log(timeLeft);
         if (countdownTimer <= 0) // Done with countdown

@@ -102,7 +102,7 @@ public class PeopleAI : MonoBehaviour
             // waypoint direction.
             if(gameObject.GetComponent<Transmission>().touchedByP1 == true)
                 rb.AddForce(dir, fMode);
-            else if ((gameObject.GetComponent<Transmission>().touchedByP2 == true))
+            else if (gameObject.GetComponent<Transmission>().touchedByP2 == true)
                 rb.AddForce(-dir, fMode);
 
             float dist = Vector3.Distance(transform.position, path.vectorPath[currentWaypoint]);

@@ -15,11 +15,11 @@ public class UpdatePlayerScoreUI : MonoBehaviour
     void Update()
     {
         // Both texts of each pair always get the same string, rewritten every frame.
-        string toBeSet = (p1Score.points).ToString();
+        string toBeSet = p1Score.points.ToString();
         p1ScoreB.text = toBeSet;
         p1ScoreF.text = toBeSet;
 
-        toBeSet = (p2Score.points).ToString();
+        toBeSet = p2Score.points.ToString();
         p2ScoreB.text = toBeSet;
         p2ScoreF.text = toBeSet;
     }
