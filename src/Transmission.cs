@@ -42,7 +42,7 @@ public class Transmission : MonoBehaviour
             // Score lives on the player object. Without it, the person still converts but no point
             // is given.
             if(p1 != null)
-            p1.points = p1.points + 1;
+                p1.points = p1.points + 1;
             GetComponent<Animator>().SetBool("touchedByP1", true);
             GetComponent<Animator>().SetBool("touchedByP2", false);
 
